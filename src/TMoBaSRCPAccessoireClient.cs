@@ -22,7 +22,7 @@ namespace MoBaSRCP
         protected override void DoSetInfoData(TSRCPCmd cmd) {
             base.DoSetInfoData(cmd);
 
-            if (EventMode != TSRCPEventMode.None && !FSetGetActiv) {
+            if (EventMode != TSRCPEventMode.semAll && !FSetGetActiv) {
                 _fSolenoid.Protocol = null;
             }
 
@@ -39,7 +39,7 @@ namespace MoBaSRCP
         protected override void DoSetTermData(TSRCPCmd cmd) {
             base.DoSetTermData(cmd);
             
-            if (EventMode != TSRCPEventMode.None) {
+            if (EventMode != TSRCPEventMode.semAll) {
                 _fSolenoid.Protocol = null;
             }
 

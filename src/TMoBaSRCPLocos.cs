@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using MoBaSRCPKernel_Net2;
 
 namespace MoBaSRCP {
 

@@ -1,4 +1,4 @@
-using MoBaSRCPKernel_Net2;
+using System;
 
 namespace MoBaSRCP {
   /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using MoBaSRCPKernel_Net2;
 
 namespace MoBaSRCP {
 
