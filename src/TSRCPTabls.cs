@@ -462,7 +462,7 @@ namespace MoBaSRCP
                         LockSyntaxTable082[index].setDataPoints(rowInfoInit);
                         break;
                     case 6:
-                        LockSyntaxTable082[index].CmdType = TSRCPCommandType.ctTerm;
+                        LockSyntaxTable082[index].CmdType = TSRCPCommandType.ctInfoTerm;
                         LockSyntaxTable082[index].setDataPoints(rowInfoTerm);
                         break;
                     case 7:
