@@ -160,9 +160,9 @@ namespace MoBaSRCP
         }
 
         /// <summary>
-        /// A chosen group writes the list of groups. With no group chosen, an INFO GET or GUESS
-        /// command is invalidated, and every other command type writes the group field or defers to
-        /// the base class.
+        /// A chosen group writes, for a GET, the group field and address, and otherwise the list of
+        /// groups. With no group chosen, an INFO GET or GUESS command is invalidated, and a GET asks
+        /// for the whole bus, so it writes neither group nor address.
         /// </summary>
         public override void GetDataPointString(TSRCPDataPoint DP, TSRCPString S)
         {
@@ -171,9 +171,13 @@ namespace MoBaSRCP
                 switch (DP)
                 {
                     case TSRCPDataPoint.dpAddDevGroup:
-                        S.Add(GetSDevGroupList());
+                        if (FOwner.CommandType == TSRCPCommandType.ctGet)
+                            GetAddDevGroupString(S);
+                        else
+                            S.Add(GetSDevGroupList());
                         break;
                     default:
+                        base.GetDataPointString(DP, S);
                         break;
                 }
             }
@@ -182,18 +186,6 @@ namespace MoBaSRCP
                 if (FOwner.CommandType == TSRCPCommandType.ctInfoGet || FOwner.CommandType == TSRCPCommandType.ctInfoGuess)
                 {
                     FOwner.CommandType = TSRCPCommandType.ctInvalid;
-                }
-                else
-                {
-                    switch (DP)
-                    {
-                        case TSRCPDataPoint.dpAddDevGroup:
-                            GetAddDevGroupString(S);
-                            break;
-                        default:
-                            base.GetDataPointString(DP, S);
-                            break;
-                    }
                 }
             }
         }
