@@ -130,11 +130,8 @@ namespace MoBaSRCP
                 for (int i = 0; i < keys.Length; i++)
                 {
                     int lenKey = keys[i].Length;
-                    String S1 = texts[c].Trim();
-                    if (S1.Length >= lenKey)
-                    {
-                        S1 = S1.Substring(0, lenKey);
-                    }
+                    // A key counts only as a whole word, so "SRCPServer" is not taken for "SRCP".
+                    String S1 = texts[c].Trim().Split(' ')[0];
                     if (System.String.CompareOrdinal(keys[i], S1.ToUpper()) == 0)
                     {
                         // Skips the key plus one separator character. A part that is exactly the
