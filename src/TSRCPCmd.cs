@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 namespace MoBaSRCP
@@ -288,9 +289,7 @@ namespace MoBaSRCP
             }
             S.Add(FResponseCode);
             S.Add(SCommandType);
-            // This indexes the confirmation table with the raw command type, with no offset
-            // subtracted.
-            S.Add(FSRCPTabls.ConfirmationCommandTypes[(int)FCommandType].Desc);
+            S.Add(FSRCPTabls.ConfirmationCommandTypes[(int)FCommandType - FSRCPTabls.ConfirmationCodeOffset].Desc);
         }
 
         /// <summary>
@@ -363,7 +362,7 @@ namespace MoBaSRCP
             // Versuche den ersten Abschnitt in eine Zahl umzuwandeln
             try
             {
-                value = Convert.ToDouble(Trenner[0]);
+                value = Convert.ToDouble(Trenner[0], CultureInfo.InvariantCulture);
                 Result = true;
             }
             catch
@@ -524,8 +523,8 @@ namespace MoBaSRCP
         }
 
         /// <summary>
-        /// An error answer keeps its text only when it contains "ERROR"; any other text makes the
-        /// command invalid.
+        /// An error answer keeps its text only when its first word is "ERROR"; any other text makes
+        /// the command invalid.
         /// </summary>
         private bool ExtraktError(ref string s)
         {
@@ -533,7 +532,7 @@ namespace MoBaSRCP
             string[] Sp1 = s.Split(' ');
             s = s.Remove(0, Sp1[0].Length);
             s = s.Trim();
-            if (s.Contains("ERROR"))
+            if (Sp1[0] == "ERROR")
             {
                 FDataString = s;
                 Result = true;

@@ -70,7 +70,8 @@ namespace MoBaSRCP
                 if (S.Contains("CONNECTIONMODE")) { Owner.InternalSetCommandType(TSRCPCommandType.ctSetMode); res = true; }
             }
 
-            if (Owner.CommandType == TSRCPCommandType.ctCmdOK)
+            // 201 and 202 already name their type by the code; 200 is told apart by the word.
+            if (Owner.CommandType == TSRCPCommandType.ctCmdOK || Owner.CommandType == TSRCPCommandType.ctOKProtocol || Owner.CommandType == TSRCPCommandType.ctOKConnectionMode)
             {
                 if (S.Contains("GO")) { Owner.InternalSetCommandType(TSRCPCommandType.ctCmdOKGo); res = true; }
                 if (S.Contains("PROTOCOL")) { Owner.InternalSetCommandType(TSRCPCommandType.ctOKProtocol); res = true; }
