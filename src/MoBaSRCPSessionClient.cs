@@ -285,9 +285,10 @@ public class TSRCPBaseDeviceGroup
 	protected void SetInfoData(TSRCPCmd Cmd)
 	{
 		bool write;
-		// In semAll mode an answer is dropped unless its timestamp is newer than the stored one,
-		// so stale or duplicate info events do not overwrite state; other modes always apply.
-		if (EventMode == TSRCPEventMode.semAll && GetTimeStamps(TSRCPTimeStampType.ststData).TimeStampValue >= Cmd.TimeStamp.TimeStampValue)
+		// In semAll mode an answer is dropped when its timestamp is older than the stored one, so
+		// stale info events do not overwrite state; two lines with one timestamp are two messages.
+		// Other modes always apply.
+		if (EventMode == TSRCPEventMode.semAll && GetTimeStamps(TSRCPTimeStampType.ststData).TimeStampValue > Cmd.TimeStamp.TimeStampValue)
 		{
 			write = false;
 		}

@@ -178,6 +178,7 @@ namespace MoBaSRCP
 
         protected void AddPower() {
             _fPower = new TMoBaSRCPPower(this);
+            _fPower.Update();
         }
 
         protected void AddServer() {

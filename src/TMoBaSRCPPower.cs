@@ -2,7 +2,7 @@ using System;
 
 namespace MoBaSRCP {
   /// <summary>
-  /// Wraps the track power of one bus and reads its state from the server at construction.
+  /// Wraps the track power of one bus; the bus reads its state once it holds the object.
   /// </summary>
   public class TMoBaSRCPPower {
     private readonly TMoBaSRCPBus FBus;
@@ -16,9 +16,6 @@ namespace MoBaSRCP {
       FPower.OnChangeEvent += HandleOnChange;
       FPower.OnLockEvent += HandleLockUnlock;
       FPower.OnUnlockEvent += HandleLockUnlock;
-
-      // Fetches the current power state straight after the handlers are attached.
-      FPower.GetData();
     }
      
     /* Properties */
