@@ -53,6 +53,11 @@ namespace MoBaSRCP
             get { return FConnected; }
         }
 
+        public string GreetingText
+        {
+            get { return FGreetingText; }
+        }
+
         public string Host
         {
             get { return FHost; }
@@ -93,6 +98,9 @@ namespace MoBaSRCP
         {
             try
             {
+                // Lines left from an earlier connection are not answers on this one.
+                ReceivedDataQueue.Clear();
+                receivedStr = "";
                 // Create the socket instance
                 socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 
@@ -176,8 +184,18 @@ namespace MoBaSRCP
             {
                 SocketPacket theSockId = (SocketPacket)asyn.AsyncState;
                 int iRx = theSockId.currentSocket.EndReceive(asyn);
-                // A receive of 0 or 1 byte is not decoded. A 0-byte receive, when the peer closes,
-                // still posts another receive.
+                // A 0-byte receive means the peer closed the connection: reading stops here and
+                // the disconnect is reported once, unless a new connection has already replaced
+                // that socket. A receive of 1 byte is not decoded.
+                if (iRx == 0)
+                {
+                    if (FConnected && theSockId.currentSocket == socket)
+                    {
+                        FConnected = false;
+                        DoDisconnected(theSockId.currentSocket);
+                    }
+                    return;
+                }
                 if (iRx > 1)
                 {
                     // One extra slot is left as '\0', so the built string ends in a NUL. That NUL
@@ -225,10 +243,13 @@ namespace MoBaSRCP
 
         public virtual void Disconnect()
         {
+            bool wasConnected = FConnected;
+            FConnected = false;
             if (socket.Connected)
             {
                 socket.Close();
-                DoDisconnected(socket);
+                if (wasConnected)
+                    DoDisconnected(socket);
             }
         }
 
@@ -519,7 +540,6 @@ namespace MoBaSRCP
 
             if (Connected)
             {
-                // Despite the name, this is a count of polls in a tight loop, not milliseconds.
                 String Response = ReadLnWait(5000);
                 Result = DoReceiveAnswer(Cmd, Response);
             }
@@ -642,15 +662,17 @@ namespace MoBaSRCP
         }
 
         /// <summary>
-        /// Polls ReadLn up to AFailCount times without sleeping. It returns "" if nothing arrives,
-        /// which is a busy-wait.
+        /// Polls ReadLn for up to ATimeout milliseconds, sleeping 1 ms between polls. It returns
+        /// "" if nothing arrives in that time.
         /// </summary>
-        private String ReadLnWait(int AFailCount)
+        public String ReadLnWait(int ATimeout)
         {
-            int nrTries = 0;
-            String readLn = "";
-            for (; readLn.Length == 0 && nrTries < AFailCount; nrTries++, readLn = ReadLn())
+            long start = Stopwatch.GetTimestamp();
+            String readLn = ReadLn();
+            while (readLn.Length == 0 && (Stopwatch.GetTimestamp() - start) * 1000 / Stopwatch.Frequency < ATimeout)
             {
+                Thread.Sleep(1);
+                readLn = ReadLn();
             }
             return readLn;
         }
@@ -755,11 +777,12 @@ namespace MoBaSRCP
         public override void Disconnect()
         {
             // The reader thread is joined before the socket closes, so no DoDataReceive runs after
-            // shutdown starts.
+            // shutdown starts. The groups of the ended session receive nothing more.
             if (FInfoThreadObj != null)
                 FInfoThreadObj.Stopp();
             base.Disconnect();
             FInfoThreadObj = null;
+            FDeviceGroups.Clear();
         }
 
 

@@ -114,7 +114,7 @@ namespace MoBaSRCP
 
         string GetWelcome ()
         {
-            throw new NotImplementedException ();
+            return FCmdClnt.GreetingText;
         }
 
         bool GetProfileActive ()
@@ -482,7 +482,7 @@ namespace MoBaSRCP
         public void Connect ()
         {
             // The flag is set before either channel connects, so it reads true while the
-            // connection is being made.
+            // connection is being made, and false again when the command channel fails.
             FConnected = true;
             FCmdClnt.Connect (0);
             if (FCmdClnt.Connected)
@@ -505,6 +505,8 @@ namespace MoBaSRCP
                         Disconnect ();
                 }
             }
+            else
+                FConnected = false;
         }
 
         void FInfoClnt_OnLogEvent (string Log)
@@ -545,7 +547,7 @@ namespace MoBaSRCP
             if (Connected)
             {
                 FCmdClnt.WriteLn (Cmd);
-                s = FCmdClnt.ReadLn ();
+                s = FCmdClnt.ReadLnWait (5000);
                 // After the first reply line, keep reading while the command client still reports
                 // buffered lines. A line is dropped only if it is empty and was the last one
                 // buffered. Lines are joined with "\n\r". For example, a reply "A" with "B" and ""
