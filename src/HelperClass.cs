@@ -768,8 +768,7 @@ namespace MoBaSRCP
         /// <returns>Return SRCP drive mode.</returns>
         public static TSRCPDriveMode MoBaToSRCPDriveMode(TMoBaDriveMode moBaDm, TSRCPDriveMode srcpdm)
         {
-			// The incoming srcpdm is read only in the emergency stop case. Every other case
-			// overwrites it.
+			// The incoming srcpdm is overwritten in every case.
 			switch (moBaDm) 
 			{
 				case TMoBaDriveMode.mdmForward: 
@@ -782,14 +781,7 @@ namespace MoBaSRCP
 					srcpdm = TSRCPDriveMode.dmForward;
 					break;
 				case TMoBaDriveMode.mdmEmergencyStop: 
-					if (srcpdm == TSRCPDriveMode.dmForward) 
-					{
-						srcpdm = TSRCPDriveMode.dmBackwards;
-					} 
-					else 
-					{
-						srcpdm = TSRCPDriveMode.dmForward;
-					}
+					srcpdm = TSRCPDriveMode.dmEmergencyStop;
 					break;
 				default:
 					srcpdm = TSRCPDriveMode.dmInvalid;
@@ -840,41 +832,7 @@ namespace MoBaSRCP
 			TMoBaLocoProtocol moMoBaProtocol = null;
 			TMoBaLocoProtocol newProtocol = new TMoBaLocoProtocol();
 
-			int index = 0;
-			// An SRCP protocol not listed below keeps index 0.
-			if (srcpProt == TSRCPProtocols.spProtByServer) 
-			{
-				index = 0;
-			}
-			if (srcpProt == TSRCPProtocols.spAnalog) 
-			{
-				index = 1;
-			}
-			if (srcpProt == TSRCPProtocols.spFleischman) 
-			{
-				index = 2;
-			}
-			if (srcpProt == TSRCPProtocols.spLoconet) 
-			{
-				index = 3;
-			}
-			if (srcpProt == TSRCPProtocols.spMotorola) 
-			{
-				index = 4;
-			}
-			if (srcpProt == TSRCPProtocols.spNMRA) 
-			{
-				index = 5;
-			}
-			if (srcpProt == TSRCPProtocols.spSelectrix) 
-			{
-				index = 6;
-			}
-			if (srcpProt == TSRCPProtocols.spZimo) 
-			{
-				index = 7;
-			}
-			newProtocol.ProtocolBase = (TMoBaProtocolBase)SrcpToMoBaProtTranslation.GetValue(index);
+			newProtocol.ProtocolBase = SrcpToMoBaProtTranslation[(int)srcpProt];
 			newProtocol.ProtocolExtension  = srcpSub;
 			newProtocol.MaxSteps = speedSteps;
 			newProtocol.MaxFunctions = funcCount;
@@ -927,43 +885,11 @@ namespace MoBaSRCP
         /// <returns></returns>
         public static TMoBaSolenoidProtocol SRCPToMoBaSolenoidProtocol(TSRCPProtocols srcpProt, int srcpSub, int address, int bus)
 		{
-			int i, index = 0;
+			int i;
 			TMoBaSolenoidProtocol moBaProtocol = null;
 			TMoBaSolenoidProtocol moMoBaProtocol = null;
 			TMoBaSolenoidProtocol newProtocol = new TMoBaSolenoidProtocol();
-			if (srcpProt == TSRCPProtocols.spProtByServer) 
-			{
-				index = 0;
-			}
-			if (srcpProt == TSRCPProtocols.spAnalog) 
-			{
-				index = 1;
-			}
-			if (srcpProt == TSRCPProtocols.spFleischman) 
-			{
-				index = 2;
-			}
-			if (srcpProt == TSRCPProtocols.spLoconet) 
-			{
-				index = 3;
-			}
-			if (srcpProt == TSRCPProtocols.spMotorola) 
-			{
-				index = 4;
-			}
-			if (srcpProt == TSRCPProtocols.spNMRA) 
-			{
-				index = 5;
-			}
-			if (srcpProt == TSRCPProtocols.spSelectrix) 
-			{
-				index = 6;
-			}
-			if (srcpProt == TSRCPProtocols.spZimo) 
-			{
-				index = 7;
-			}
-			newProtocol.ProtocolBase = (TMoBaProtocolBase)SrcpToMoBaProtTranslation.GetValue(index);
+			newProtocol.ProtocolBase = SrcpToMoBaProtTranslation[(int)srcpProt];
 			newProtocol.ProtocolExtension = srcpSub;
 			newProtocol.MaxPort = 1;
 			newProtocol.MaxValue = 1;

@@ -139,17 +139,18 @@ namespace MoBaSRCP
         }
 
         private void SetEmergencyStop(bool value) {
+            // A bus without locos (GLs null) has none to stop.
             if (value) {
-                for (var i = 0; i < GLs.Count; i++) {
-                    GLs.GetLocos(i).DriveMode = TMoBaDriveMode.mdmEmergencyStop;
-                    GLs.Change(GLs.GetLocos(i));
+                for (var i = 0; i < (GLs?.Count ?? 0); i++) {
+                    GLs.GetItems(i).DriveMode = TMoBaDriveMode.mdmEmergencyStop;
+                    GLs.Change(GLs.GetItems(i));
                 }
             }
             else {
-                for (var i = 0; i < GLs.Count; i++) {
-                    if (GLs.GetLocos(i).DriveMode == TMoBaDriveMode.mdmEmergencyStop) {
-                        GLs.GetLocos(i).DriveMode = TMoBaDriveMode.mdmNext;
-                        GLs.Change(GLs.GetLocos(i));
+                for (var i = 0; i < (GLs?.Count ?? 0); i++) {
+                    if (GLs.GetItems(i).DriveMode == TMoBaDriveMode.mdmEmergencyStop) {
+                        GLs.GetItems(i).DriveMode = TMoBaDriveMode.mdmNext;
+                        GLs.Change(GLs.GetItems(i));
                     }
                 }
             }
@@ -215,9 +216,9 @@ namespace MoBaSRCP
         // public functions
 
         public void EmergencyStop1() {
-            for (var i = 0; i < GLs.Count; i++) {
-                GLs.GetLocos(i).DriveMode = TMoBaDriveMode.mdmEmergencyStop;
-                GLs.Change(GLs.GetLocos(i));
+            for (var i = 0; i < (GLs?.Count ?? 0); i++) {
+                GLs.GetItems(i).DriveMode = TMoBaDriveMode.mdmEmergencyStop;
+                GLs.Change(GLs.GetItems(i));
             }
         }
     }

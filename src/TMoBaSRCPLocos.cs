@@ -5,8 +5,9 @@ using System.Collections.Generic;
 namespace MoBaSRCP {
 
   /// <summary>
-  /// Keeps one list of locomotive states for a bus; one shared loco client both sends commands and
-  /// raises the server events that update that list.
+  /// Keeps one list of locomotive states for a bus; one loco client sends the caller's commands, a
+  /// second one receives the server events that update that list, so they never rewrite a caller's
+  /// loco.
   /// </summary>
   public class TMoBaSRCPLocos {
     private readonly TMoBaSRCPBus FBus;                      // Owner class 
@@ -14,23 +15,27 @@ namespace MoBaSRCP {
     private readonly List<TMoBaAdvancedLoco> FLocoList = new List<TMoBaAdvancedLoco>();
 
     /// <summary>
-    /// The loco client uses the owner's command and info connections and the bus number it has at
+    /// The loco clients use the owner's command and info connections and the bus number it has at
     /// construction, with events reported per bus.
     /// </summary>
     public TMoBaSRCPLocos(TMoBaSRCPBus AOwner) {
       FBus = AOwner;
       FSRCPLocoClient = new TMoBaSRCPLocoClient { 
         CommandClient = AOwner.CmdClnt, 
+        Bus = FBus.BusNumber, 
+        EventMode = TSRCPEventMode.semBus 
+      };
+      var LInfoClient = new TMoBaSRCPLocoClient { 
         InfoClient = AOwner.InfoClnt, 
         Bus = FBus.BusNumber, 
         EventMode = TSRCPEventMode.semBus 
       };
 
-      FSRCPLocoClient.OnInitEvent += HandleOnInit;
-      FSRCPLocoClient.OnTermEvent += HandleOnTerm;
-      FSRCPLocoClient.OnChangeEvent += HandleOnChange;
-      FSRCPLocoClient.OnLockEvent += HandleLockUnlock;
-      FSRCPLocoClient.OnUnlockEvent += HandleLockUnlock;
+      LInfoClient.OnInitEvent += HandleOnInit;
+      LInfoClient.OnTermEvent += HandleOnTerm;
+      LInfoClient.OnChangeEvent += HandleOnChange;
+      LInfoClient.OnLockEvent += HandleLockUnlock;
+      LInfoClient.OnUnlockEvent += HandleLockUnlock;
     }
 
     public int Bus {
