@@ -16,19 +16,26 @@ namespace MoBaSRCP
         {
             _fBus = aOwner;
             _fDefaultDelay = 200;
+            // One client sends the caller's commands, a second one takes the bus's info lines, so
+            // they never rewrite a caller's solenoid.
             _fsrcpAccessoire = new TMoBaSRCPAccessoireClient
             {
                 CommandClient = aOwner.CmdClnt,
+                Bus = _fBus.BusNumber,
+                EventMode = TSRCPEventMode.semBus
+            };
+            var infoClient = new TMoBaSRCPAccessoireClient
+            {
                 InfoClient = aOwner.InfoClnt,
                 Bus = _fBus.BusNumber,
                 EventMode = TSRCPEventMode.semBus
             };
 
-            _fsrcpAccessoire.OnInitEvent += HandleOnInit;
-            _fsrcpAccessoire.OnTermEvent += HandleOnTerm;
-            _fsrcpAccessoire.OnChangeEvent += HandleOnChange;
-            _fsrcpAccessoire.OnLockEvent += HandleLockUnlock;
-            _fsrcpAccessoire.OnUnlockEvent += HandleLockUnlock;
+            infoClient.OnInitEvent += HandleOnInit;
+            infoClient.OnTermEvent += HandleOnTerm;
+            infoClient.OnChangeEvent += HandleOnChange;
+            infoClient.OnLockEvent += HandleLockUnlock;
+            infoClient.OnUnlockEvent += HandleLockUnlock;
         }
 
         public int Bus => GetBus();
