@@ -933,7 +933,7 @@ namespace MoBaSRCP
     public class TTimeStamp
     {
         /// <summary>
-        /// Date counts days since 1 January of year 1. Time is the tick count since today's
+        /// Date counts days since 1 January of year 1. Time is the milliseconds since today's
         /// midnight, because a time-only string parses onto the current date. Both Parse calls use
         /// the current culture.
         /// </summary>
@@ -945,7 +945,7 @@ namespace MoBaSRCP
             Date = ts.Days;
             tst = DateTime.Parse("00:00:00");
             ts = tick - tst;
-            Time = ts.Ticks;
+            Time = (long)ts.TotalMilliseconds;
         }
 
         public long Date { get; set; }

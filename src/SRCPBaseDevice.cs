@@ -241,9 +241,10 @@ namespace MoBaSRCP
         protected override void DoSetInfoData(TSRCPCmd cmd)
         {
             base.DoSetInfoData(cmd);
-            // The server's day number is shifted by 1721423 into the TTimeStamp date base, and
-            // DoSetData adds it back. For example, a day number of 1721424 is stored as date 1.
-            FTimeDate.Date = cmd.DevTime.Days - 1721423;
+            // The server's Julian day number is shifted by 1721426, the Julian day of 1 January of
+            // year 1, into the TTimeStamp date base, and DoSetData adds it back. For example, a day
+            // number of 1721427 is stored as date 1.
+            FTimeDate.Date = cmd.DevTime.Days - 1721426;
             // Time of day in milliseconds. For example, 01:02:03 becomes (3600+120+3)*1000 =
             // 3723000.
             FTimeDate.Time = ((cmd.DevTime.Hour * 3600) + (cmd.DevTime.Minute * 60) + cmd.DevTime.Second) * 1000;
@@ -260,7 +261,7 @@ namespace MoBaSRCP
 
         protected override void DoSetData()
         {
-            FCmd.DevTime.Days = FTimeDate.Date + 1721423;
+            FCmd.DevTime.Days = FTimeDate.Date + 1721426;
             DateTime DatePart = HelperClass.TimeStampToDateTime(FTimeDate);
             FCmd.DevTime.Hour = DatePart.Hour;
             FCmd.DevTime.Minute = DatePart.Minute;

@@ -54,7 +54,8 @@ namespace MoBaSRCP {
             }
             var currentTS = GetTimeStamps(TSRCPTimeStampType.ststData).TimeStampValue;
             var contactTS = GetContactTimeStamp(Index).TimeStampValue;
-            if (contactTS < currentTS) {
+            // A later line with the same timestamp is a newer message, so it is kept too.
+            if (contactTS <= currentTS) {
                 FContacts[Index] = Value;
                 SetContactTimeStamp(GetTimeStamps(TSRCPTimeStampType.ststData), Index);
             }
