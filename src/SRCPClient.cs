@@ -598,7 +598,7 @@ namespace MoBaSRCP
             base.Disconnect();
         }
 
-        private void DoLog(String S)
+        internal void DoLog(String S)
         {
             if ((FLogEnabled) && (OnLogEvent != null))
             {

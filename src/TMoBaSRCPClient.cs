@@ -546,6 +546,7 @@ namespace MoBaSRCP
             // caller gets the text "not connected" instead of an exception.
             if (Connected)
             {
+                FCmdClnt.DoLog ("Snd: " + Cmd);
                 FCmdClnt.WriteLn (Cmd);
                 s = FCmdClnt.ReadLnWait (5000);
                 // After the first reply line, keep reading while the command client still reports

@@ -118,10 +118,12 @@ namespace MoBaSRCP.Tests
                 client.OnCmdLogEvent += line => { lock (sent) sent.Add(line); };
                 StandIn.Connect(client);
                 client.GetBusses(1).Power.Update();
+                client.SendCommand("GET 0 SERVER");
                 client.Disconnect();
                 Assert.All(sent, line => Assert.Contains(line.Substring("Snd: ".Length), standIn.Received()));
                 Assert.Contains("Snd: SET CONNECTIONMODE SRCP COMMAND", sent);
                 Assert.Contains("Snd: GET 1 POWER", sent);
+                Assert.Contains("Snd: GET 0 SERVER", sent);
                 Assert.Contains("Snd: TERM 0 SESSION 1", sent);
 
                 Log.LogList.Clear();
