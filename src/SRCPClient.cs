@@ -665,7 +665,7 @@ namespace MoBaSRCP
         /// Polls ReadLn for up to ATimeout milliseconds, sleeping 1 ms between polls. It returns
         /// "" if nothing arrives in that time.
         /// </summary>
-        public String ReadLnWait(int ATimeout)
+        internal String ReadLnWait(int ATimeout)
         {
             long start = Stopwatch.GetTimestamp();
             String readLn = ReadLn();
