@@ -354,7 +354,6 @@ namespace SrcpStandIn
                     if (fields == 8) Number(w[5], 0);
                     int steps = Number(w[fields - 2], 1);
                     int funcs = Number(w[fields - 1], 0);
-                    CheckLock(session, key);
                     locoInit[a] = string.Join(" ", w.Skip(3));
                     locoFunctions[a] = new int[funcs];
                     locoData[a] = a + " 1 0 " + steps + Functions(locoFunctions[a]);
@@ -408,7 +407,6 @@ namespace SrcpStandIn
                     Need(w, 5);
                     NoMore(w, 5);
                     if (w[4] != "M" && w[4] != "N" && w[4] != "P") throw WrongValue;
-                    CheckLock(session, key);
                     accInit[a] = a + " " + w[4];
                     if (!accPorts.ContainsKey(a)) accPorts[a] = new SortedDictionary<int, int>();
                     Broadcast("101 INFO 1 GA " + accInit[a]);
