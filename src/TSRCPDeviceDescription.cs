@@ -134,23 +134,12 @@ namespace MoBaSRCP
         }
 
         /// <summary>
-        /// For GET, only the group name is written. Otherwise S is replaced by the complete command
-        /// text for that group, and DPPosition is set to 10 in the owner.
+        /// Writes the group name of a GET for one chosen group.
         /// </summary>
         private void GetAddDevGroupString(TSRCPString S)
         {
-            if (FOwner.CommandType == TSRCPCommandType.ctGet)
-            {
-                TSRCPDevGroupTranslate devGroup = FOwner.SRCPTabls.DeviceGroups[(int)(FDescriptionDevGroup)];
-                S.Add(devGroup.Desc);
-            }
-            else
-            {
-                S.Clear();
-                FOwner.DeviceGroup = FDescriptionDevGroup;
-                S.NewValue = FOwner.GetCommand();
-                FOwner.DPPosition = 10;
-            }
+            TSRCPDevGroupTranslate devGroup = FOwner.SRCPTabls.DeviceGroups[(int)(FDescriptionDevGroup)];
+            S.Add(devGroup.Desc);
         }
 
         public override void SetDefaultData()
