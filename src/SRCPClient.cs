@@ -186,7 +186,7 @@ namespace MoBaSRCP
                 int iRx = theSockId.currentSocket.EndReceive(asyn);
                 // A 0-byte receive means the peer closed the connection: reading stops here and
                 // the disconnect is reported once, unless a new connection has already replaced
-                // that socket. A receive of 1 byte is not decoded.
+                // that socket.
                 if (iRx == 0)
                 {
                     if (FConnected && theSockId.currentSocket == socket)
@@ -196,7 +196,7 @@ namespace MoBaSRCP
                     }
                     return;
                 }
-                if (iRx > 1)
+                if (iRx > 0)
                 {
                     // One extra slot is left as '\0', so the built string ends in a NUL. That NUL
                     // is trimmed off below.
@@ -212,18 +212,19 @@ namespace MoBaSRCP
                     {
                         char[] separator = { '\n' };
 
-                        // Every piece of the split is queued, including the text after the last
-                        // newline. Pieces of length 0 or 1 are dropped. For example, "a\r\nbc"
-                        // queues "a\r" and "bc". A bare "\r" left by a CRLF ending is dropped.
+                        // Every complete line is queued; the text after the last newline waits
+                        // for the rest of its line. Pieces of length 0 or 1 are dropped. For
+                        // example, "a\r\nbc" queues "a\r" and keeps "bc". A bare "\r" left by a
+                        // CRLF ending is dropped.
                         string[] strSplit = receivedStr.Split(separator);
-                        foreach (String str in strSplit)
+                        for (int i = 0; i < strSplit.Length - 1; i++)
                         {
-                            if (str.Length > 1)
+                            if (strSplit[i].Length > 1)
                             {
-                                ReceivedDataQueue.Enqueue(str);
+                                ReceivedDataQueue.Enqueue(strSplit[i]);
                             }
                         }
-                        receivedStr = "";
+                        receivedStr = strSplit[strSplit.Length - 1];
                     }
                 }
 

@@ -80,6 +80,36 @@ namespace MoBaSRCP.Tests
         }
 
         [Fact]
+        public void ALineSplitAcrossReceivesComesBackWhole()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var server = new Thread(() =>
+            {
+                using (var socket = listener.AcceptSocket())
+                    foreach (var part in new[] { "1734600000.000 100 INFO 1 POWER OFF\n1734600000.000 100 INFO 1 PO", "WER ON", "\n" })
+                    {
+                        socket.Send(Encoding.ASCII.GetBytes(part));
+                        Thread.Sleep(200);
+                    }
+            }) { IsBackground = true };
+            server.Start();
+            try
+            {
+                var channel = new TTCPClient { Host = "127.0.0.1", Port = ((IPEndPoint)listener.LocalEndpoint).Port };
+                channel.Connect(1000);
+                StandIn.WaitFor(() => channel.receivedDataLines == 2);
+                Assert.Equal("1734600000.000 100 INFO 1 POWER OFF", channel.ReadLn());
+                Assert.Equal("1734600000.000 100 INFO 1 POWER ON", channel.ReadLn());
+                channel.Disconnect();
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
+
+        [Fact]
         public void TheServerClosingTheConnectionIsReported()
         {
             var standIn = new StandIn();
