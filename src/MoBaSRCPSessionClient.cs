@@ -1130,6 +1130,7 @@ internal class TMoBaSRCPLocoClient : TSRCPCustomLoco
 		DriveMode = HelperClass.MoBaToSRCPDriveMode(_fLoco.DriveMode, DriveMode);
 		Speed = _fLoco.Speed;
 		MaxSpeed = _fLoco.MaxSpeed;
+		FunctionCount = _fLoco.FunctionCount;
 		for (int i = 0; i < _fLoco.FunctionCount; i++)
 		{
 			if (_fLoco.GetFunctions(i))

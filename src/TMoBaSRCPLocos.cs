@@ -109,13 +109,13 @@ namespace MoBaSRCP {
         LLoco.Bus = LLocoClient.Bus;
         LLoco.Data = LLocoClient.Loco.Data;
         LLoco.DriveMode = LLocoClient.Loco.DriveMode;
-        LLoco.FunctionCount = LLocoClient.Loco.FunctionCount;
-        // Functions are copied up to the newly set FunctionCount, so the function table follows
-        // the client's count.
+        // Step and functions come from the server's line, not from the client's loco, which keeps
+        // the protocol of the last INIT line it read; the entry clamps them to its own protocol.
+        LLoco.FunctionCount = LLocoClient.FunctionCount;
         for (int i = 0; i < LLoco.FunctionCount; i++) {
-          LLoco.SetFunctions(i, LLocoClient.Loco.GetFunctions(i));
+          LLoco.SetFunctions(i, LLocoClient.GetFunctions(i) == 1);
         }
-        LLoco.SpeedStep = LLocoClient.Loco.SpeedStep;
+        LLoco.SpeedStep = LLocoClient.SpeedStep;
 
         // mssActivNoRead and mssInitialized both end as mssActivNoRead; every other state,
         // terminated included, falls back to mssUninitilized.

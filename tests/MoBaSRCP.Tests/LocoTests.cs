@@ -7,10 +7,10 @@ namespace MoBaSRCP.Tests
 {
     public class LocoTests
     {
-        static TMoBaAdvancedLoco Loco(int address, TMoBaProtocolBase protocol, int version, int steps) =>
+        static TMoBaAdvancedLoco Loco(int address, TMoBaProtocolBase protocol, int version, int steps, int functions = 5) =>
             new TMoBaAdvancedLoco
             {
-                Protocol = new TMoBaLocoProtocol { ProtocolBase = protocol, ProtocolExtension = version, MaxSteps = steps, MaxFunctions = 5 },
+                Protocol = new TMoBaLocoProtocol { ProtocolBase = protocol, ProtocolExtension = version, MaxSteps = steps, MaxFunctions = functions },
                 Address = address
             };
 
@@ -67,6 +67,33 @@ namespace MoBaSRCP.Tests
                 StandIn.WaitFor(() => gls.Count == 1 && gls.GetLocos(4) == null);
                 lock (events)
                     Assert.Equal(new[] { "change 3", "change 4", "init 3", "init 4", "term 4" }, events.Distinct().OrderBy(e => e));
+                other.Disconnect();
+                client.Disconnect();
+            }
+        }
+
+        [Fact]
+        public void LocosOfDifferentRangesKeepTheirOwnStepsAndFunctions()
+        {
+            using (var standIn = new StandIn())
+            {
+                var client = standIn.Connect();
+                var other = standIn.Connect();
+                var gls = client.GetBusses(1).GLs;
+                var loco10 = Loco(10, TMoBaProtocolBase.mpbNMRA, 2, 128, 8);
+                var loco11 = Loco(11, TMoBaProtocolBase.mpbMotorola, 1, 14, 4);
+                Assert.True(gls.Add(loco10));
+                Assert.True(gls.Add(loco11));
+
+                loco10.Speed = 75;
+                Assert.True(gls.Change(loco10));
+                loco11.Speed = 50;
+                Assert.True(gls.Change(loco11));
+                Assert.Equal("SET 1 GL 11 1 50 100 0 0 0 0", Sent(standIn, "SET 1 GL 11"));
+                var theirs = other.GetBusses(1).GLs;
+                StandIn.WaitFor(() => theirs.GetLocos(11)?.SpeedStep == 7);
+                Assert.Equal(96, theirs.GetLocos(10).SpeedStep);
+                Assert.Equal(8, theirs.GetLocos(10).FunctionCount);
                 other.Disconnect();
                 client.Disconnect();
             }
