@@ -214,14 +214,15 @@ namespace MoBaSRCP
             {
                 _fsrcpAccessoire.Bus = Bus;
                 _fsrcpAccessoire.Initalize();
+                // The copy is listed before the SET is sent, as its info line may come before the
+                // answer; CopyDelayTime hands its ActivationTime to the list entry.
+                var item = new TMoBaSRCPSolenoid();
+                aSolenoid.AssignTo(item);
+                item.Bus = Bus;
+                _fAddedList.Add(item);
                 b = _fsrcpAccessoire.SetData();
-                if (b)
-                {
-                    var item = new TMoBaSRCPSolenoid();
-                    _fsrcpAccessoire.Solenoid = aSolenoid;
-                    item.Bus = Bus;
-                    _fAddedList.Add(item);
-                }
+                if (!b)
+                    _fAddedList.Remove(item);
             }
             return b;
         }

@@ -66,6 +66,31 @@ namespace MoBaSRCP.Tests
         }
 
         [Fact]
+        public void AnAddedAccessoryKeepsItsActivationTimeInTheCallersList()
+        {
+            using (var standIn = new StandIn())
+            {
+                var client = standIn.Connect();
+                var other = standIn.Connect();
+                var gas = client.GetBusses(1).GAs;
+                var theirs = other.GetBusses(1).GAs;
+                gas.DefaultDelay = 350;
+                theirs.DefaultDelay = 350;
+                var signal = Solenoid(32, TMoBaProtocolBase.mpbNMRA);
+                signal.ActivationTime = 750;
+                signal.SetPorts(1, 1);
+
+                Assert.True(gas.Add(signal));
+                Assert.Equal("SET 1 GA 32 1 1 750", standIn.Received().Last());
+                StandIn.WaitFor(() => gas.GetSolenoids(32)?.GetPorts(1) == 1 && theirs.GetSolenoids(32)?.GetPorts(1) == 1);
+                Assert.Equal(750, gas.GetSolenoids(32).ActivationTime);
+                Assert.Equal(350, theirs.GetSolenoids(32).ActivationTime);
+                other.Disconnect();
+                client.Disconnect();
+            }
+        }
+
+        [Fact]
         public void LockAndUnlockEventsCarryTheAccessorysAddress()
         {
             using (var standIn = new StandIn())
