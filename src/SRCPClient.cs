@@ -19,14 +19,13 @@ namespace MoBaSRCP
     public class TTCPClient
     {
         /// <summary>
-        /// Matches four dotted decimal groups, each 0 to 255. The pattern is not anchored, so it
-        /// also matches when a dotted quad appears anywhere inside a longer string.
+        /// Matches four dotted decimal groups, each 0 to 255, and nothing else around them.
         /// </summary>
         private static Regex regIP = new Regex(
-                 "(?<First>2[0-4]\\d|25[0-5]|[01]?\\d\\d?)\\." +
+                 "^(?<First>2[0-4]\\d|25[0-5]|[01]?\\d\\d?)\\." +
                  "(?<Second>2[0-4]\\d|25[0-5]|[01]?\\d\\d?)\\." +
                  "(?<Third>2[0-4]\\d|25[0-5]|[01]?\\d\\d?)\\." +
-                 "(?<Fourth>2[0-4]\\d|25[0-5]|[01]?\\d\\d?)",
+                 "(?<Fourth>2[0-4]\\d|25[0-5]|[01]?\\d\\d?)$",
                  RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace |
                  RegexOptions.CultureInvariant);
 
@@ -106,8 +105,6 @@ namespace MoBaSRCP
 
                 // Cet the remote IP address
                 IPAddress ip;
-                // A match only means the text contains a dotted quad. IPAddress.Parse still
-                // decides whether the whole string is valid.
                 if (validateIP(FHost))
                 {
                     ip = IPAddress.Parse(FHost);
@@ -123,6 +120,7 @@ namespace MoBaSRCP
                         default:
                             MessageBox.Show("No correct Host IP Address!");
                             FConnected = false;
+                            socket.Close();
                             return;
                     }
                 }
@@ -132,6 +130,7 @@ namespace MoBaSRCP
                 {
                     MessageBox.Show("No valid port number!");
                     FConnected = false;
+                    socket.Close();
                     return;
                 }
 
@@ -150,6 +149,7 @@ namespace MoBaSRCP
             {
                 MessageBox.Show(se.Message);
                 FConnected = false;
+                socket.Close();
             }
         }
 
@@ -246,7 +246,7 @@ namespace MoBaSRCP
         {
             bool wasConnected = FConnected;
             FConnected = false;
-            if (socket.Connected)
+            if (socket != null && socket.Connected)
             {
                 socket.Close();
                 if (wasConnected)
@@ -719,12 +719,14 @@ namespace MoBaSRCP
 
         public void RegisterDeviceGroup(TSRCPBaseDeviceGroup DeviceGroup)
         {
-            FDeviceGroups.Add(DeviceGroup);
+            lock (FDeviceGroups)
+                FDeviceGroups.Add(DeviceGroup);
         }
 
         public void UnregisterDeviceGroup(TSRCPBaseDeviceGroup DeviceGroup)
         {
-            FDeviceGroups.Remove(DeviceGroup);
+            lock (FDeviceGroups)
+                FDeviceGroups.Remove(DeviceGroup);
         }
 
         /// <summary>
@@ -746,6 +748,8 @@ namespace MoBaSRCP
             else
                 ADeviceGroup = FCmd.DeviceGroup;
 
+            // Groups that register or unregister on another thread wait until the message is handed on.
+            lock (FDeviceGroups)
             for (int DeviceCount = 0; DeviceCount < FDeviceGroups.Count; DeviceCount++)
             {
                 var DeviceGroup = (TSRCPBaseDeviceGroup) FDeviceGroups[DeviceCount];

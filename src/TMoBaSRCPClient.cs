@@ -59,7 +59,7 @@ namespace MoBaSRCP
         public bool Connected
         {
             get { return FConnected; }
-            set { FConnected = value; }
+            set { SetConnected (value); }
         }
 
         public bool EmergencyStop

@@ -43,10 +43,13 @@ namespace MoBaSRCP.Tests
                 StandIn.WaitFor(() => standIn.Received().Contains("TERM 0 SESSION 1"));
                 Assert.Equal(0, client.BusCount);
 
-                StandIn.Connect(client);
+                client.Connected = true;
+                StandIn.WaitFor(() => client.BusCount == 2);
                 Assert.Equal(3, client.SessionID);
                 AssertBuses(client);
-                client.Disconnect();
+                client.Connected = false;
+                Assert.False(client.FInfoClnt.Connected);
+                standIn.NewClient().FCmdClnt.Disconnect();
             }
         }
 
