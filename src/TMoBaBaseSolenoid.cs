@@ -119,6 +119,8 @@ namespace MoBaSRCP
                     TD.FPorts[i] = FPorts[i];
                 }
                 TD.FActivePort = FActivePort;
+                // Assigning again onto the same destination does not subscribe twice.
+                TD.OnActionOffEvent -= this.HandleOnActionOff;
                 TD.OnActionOffEvent += this.HandleOnActionOff;
                 
             }

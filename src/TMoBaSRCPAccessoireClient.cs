@@ -84,7 +84,7 @@ namespace MoBaSRCP
             var protocol = Protocol;
             HelperClass.MoBaToSRCPProtocol(_fSolenoid.Protocol, ref protocol, ref subprotocol);
             Protocol = protocol;
-            SubProtocol = 0;
+            SubProtocol = subprotocol;
             Address = _fSolenoid.Address;
             base.DoInitalize();
         }

@@ -158,7 +158,7 @@ namespace MoBaSRCP
         }
 
         private string GetBusSectionName() {
-            var result = string.Format("Bus{0}dInfo", BusNumber);
+            var result = string.Format("Bus{0}Info", BusNumber);
             return result;
         }
 

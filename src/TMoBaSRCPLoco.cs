@@ -9,7 +9,7 @@ namespace MoBaSRCP
     {
 
         private int _fBus;
-        private TMoBaSRCPState _fsrcpState = TMoBaSRCPState.mssTerminated;
+        private TMoBaSRCPState _fsrcpState = TMoBaSRCPState.mssUninitilized;
         private TSRCPTimeStamp _fTimeStamp = new TSRCPTimeStamp();
         public TMoBaSRCPLoco()
         {

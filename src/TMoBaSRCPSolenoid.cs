@@ -9,7 +9,7 @@ namespace MoBaSRCP
     {
         private int _fBus;
         private readonly TSRCPTimeStamp[] _fTimeStamps = new TSRCPTimeStamp[32];
-        private TMoBaSRCPState _fsrcpState = TMoBaSRCPState.mssTerminated;
+        private TMoBaSRCPState _fsrcpState = TMoBaSRCPState.mssUninitilized;
         /// <summary>
         /// Every slot starts with its own stamp of value 0, so a valid index never yields null
         /// unless SetTimeStamps has stored null there.
