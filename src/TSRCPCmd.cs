@@ -485,8 +485,9 @@ namespace MoBaSRCP
             // command.
             if ((int)CT < 13)
             {
-                Cmd = Sp1[1];
-                s = s.Remove(0, Sp1[1].Length);
+                // A one-word command such as GO has no second word.
+                Cmd = Sp1.Length > 1 ? Sp1[1] : "";
+                s = s.Remove(0, Cmd.Length);
                 s = s.Trim();
                 if (HelperClass.StrToSRCPInt(Cmd, ref FBus))
                 {
@@ -1014,7 +1015,7 @@ namespace MoBaSRCP
                 }
             }
 
-            if ((Code > 400) && (Code <= 699))
+            if ((Code >= 400) && (Code <= 699))
             {
                 for (int I = 0; I < FSRCPTabls.ErrorCommandTypes.Length; I++)
                 {
@@ -1035,9 +1036,7 @@ namespace MoBaSRCP
         public TSRCPCommandType CommandStringToCommandType(string Cmd)
         {
             TSRCPCommandType Rslt = TSRCPCommandType.ctEWrongValue;  // wrong command
-            // The loop bound comes from the length of the info table while the rows read are from
-            // the command table, so the two tables' sizes must stay in step.
-            for (int I = 0; I < FSRCPTabls.InfoCommandTypes.Length + 1; I++)
+            for (int I = 0; I < FSRCPTabls.CommandCommandTypes.Length; I++)
             {
                 if (FSRCPTabls.CommandCommandTypes[I].Desc.Contains(Cmd))
                 {

@@ -243,7 +243,7 @@ namespace MoBaSRCP
                     break;
 
                 default:
-                    base.SetDataPointString(DP, S);
+                    result = base.SetDataPointString(DP, S);
                     break;
             }
             return result;

@@ -134,12 +134,23 @@ namespace MoBaSRCP
         }
 
         /// <summary>
-        /// Writes the group name of a GET for one chosen group.
+        /// For GET, only the group name is written. Otherwise S is replaced by the complete command
+        /// text for that group, and DPPosition is set to 10 in the owner.
         /// </summary>
         private void GetAddDevGroupString(TSRCPString S)
         {
-            TSRCPDevGroupTranslate devGroup = FOwner.SRCPTabls.DeviceGroups[(int)(FDescriptionDevGroup)];
-            S.Add(devGroup.Desc);
+            if (FOwner.CommandType == TSRCPCommandType.ctGet)
+            {
+                TSRCPDevGroupTranslate devGroup = FOwner.SRCPTabls.DeviceGroups[(int)(FDescriptionDevGroup)];
+                S.Add(devGroup.Desc);
+            }
+            else
+            {
+                S.Clear();
+                FOwner.DeviceGroup = FDescriptionDevGroup;
+                S.NewValue = FOwner.GetCommand();
+                FOwner.DPPosition = 10;
+            }
         }
 
         public override void SetDefaultData()
@@ -149,24 +160,20 @@ namespace MoBaSRCP
         }
 
         /// <summary>
-        /// A chosen group writes, for a GET, the group field and address, and otherwise the list of
-        /// groups. With no group chosen, an INFO GET or GUESS command is invalidated, and a GET asks
-        /// for the whole bus, so it writes neither group nor address.
+        /// With no group chosen, the list of groups is written; a GET writes none, as it asks for
+        /// the whole bus. A chosen group makes an INFO GET or GUESS invalid, as those replies carry
+        /// only the list; any other command writes it through GetAddDevGroupString.
         /// </summary>
         public override void GetDataPointString(TSRCPDataPoint DP, TSRCPString S)
         {
-            if (TSRCPDeviceGroup.dgInvalid != FDescriptionDevGroup)
+            if (TSRCPDeviceGroup.dgInvalid == FDescriptionDevGroup)
             {
                 switch (DP)
                 {
                     case TSRCPDataPoint.dpAddDevGroup:
-                        if (FOwner.CommandType == TSRCPCommandType.ctGet)
-                            GetAddDevGroupString(S);
-                        else
-                            S.Add(GetSDevGroupList());
+                        S.Add(GetSDevGroupList());
                         break;
                     default:
-                        base.GetDataPointString(DP, S);
                         break;
                 }
             }
@@ -175,6 +182,18 @@ namespace MoBaSRCP
                 if (FOwner.CommandType == TSRCPCommandType.ctInfoGet || FOwner.CommandType == TSRCPCommandType.ctInfoGuess)
                 {
                     FOwner.CommandType = TSRCPCommandType.ctInvalid;
+                }
+                else
+                {
+                    switch (DP)
+                    {
+                        case TSRCPDataPoint.dpAddDevGroup:
+                            GetAddDevGroupString(S);
+                            break;
+                        default:
+                            base.GetDataPointString(DP, S);
+                            break;
+                    }
                 }
             }
         }

@@ -110,8 +110,9 @@ namespace MoBaSRCP
         /// </summary>
         public override void SetDefaultData()
         {
+            base.SetDefaultData();
             FDuration = -1;
-            FLockDevGroup = TSRCPDeviceGroup.dgInvalid;
+            LockDevGroup = TSRCPDeviceGroup.dgInvalid;
             FSessionID = -1;
         }
 
@@ -159,7 +160,7 @@ namespace MoBaSRCP
             {
                 //VZ0206
                 case TSRCPDataPoint.dpDelay:
-                    Duration = (int)I;
+                    Duration = I;
                     break;
 
                 // eigene Definition

@@ -328,7 +328,7 @@ namespace MoBaSRCP
                     break;
 
                 default:
-                    base.SetDataPointString(DP, S);
+                    result = base.SetDataPointString(DP, S);
                     break;
             }
             return result;
@@ -476,7 +476,7 @@ namespace MoBaSRCP
 
                 foreach (string T in S.Split(' '))
                 {
-                    result = SetDataPointString(TSRCPDataPoint.dpFunction, T);
+                    result &= SetDataPointString(TSRCPDataPoint.dpFunction, T);
                 }
 
             }

@@ -339,19 +339,19 @@ namespace MoBaSRCP
         {
             int I = 0;
 
-            HelperClass.StrToSRCPInt(S, ref I);
+            bool result = HelperClass.StrToSRCPInt(S, ref I);
             switch (DP)
             {
                 case TSRCPDataPoint.dpProtocol:
-                    SetSProtocol(S);
+                    result = SetSProtocol(S);
                     break;
 
                 case TSRCPDataPoint.dpValue:
-                    SetIValue(I);
+                    result = SetIValue(I);
                     break;
 
                 case TSRCPDataPoint.dpType:
-                    SetSAddressType(S);
+                    result = SetSAddressType(S);
                     break;
 
                 case TSRCPDataPoint.dpTypeAddress:
@@ -359,10 +359,10 @@ namespace MoBaSRCP
                     break;
 
                 default:
-                    base.SetDataPointString(DP, S);
+                    result = base.SetDataPointString(DP, S);
                     break;
             }
-            return false;
+            return result;
         }
 
         /// <summary>

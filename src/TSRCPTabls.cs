@@ -167,7 +167,7 @@ namespace MoBaSRCP
                         FBSyntaxTable082[index].setDataPoints(new TSRCPDataPoint[MaxCmdSyntaxFBTabElements] { default(TSRCPDataPoint), TSRCPDataPoint.dpResponseCode, TSRCPDataPoint.dpCommand, TSRCPDataPoint.dpBusAddress, TSRCPDataPoint.dpDevGroup, TSRCPDataPoint.dpDummy, TSRCPDataPoint.dpDummy, TSRCPDataPoint.dpDummy, TSRCPDataPoint.dpDummy, TSRCPDataPoint.dpDummy });
                         break;
                     case 7:
-                        FBSyntaxTable082[index].CmdType = TSRCPCommandType.ctTerm;
+                        FBSyntaxTable082[index].CmdType = TSRCPCommandType.ctInfoTerm;
                         FBSyntaxTable082[index].setDataPoints(new TSRCPDataPoint[MaxCmdSyntaxFBTabElements] { default(TSRCPDataPoint), TSRCPDataPoint.dpResponseCode, TSRCPDataPoint.dpCommand, TSRCPDataPoint.dpBusAddress, TSRCPDataPoint.dpDevGroup, TSRCPDataPoint.dpDummy, TSRCPDataPoint.dpDummy, TSRCPDataPoint.dpDummy, TSRCPDataPoint.dpDummy, TSRCPDataPoint.dpDummy });
                         break;
                     case 8:
@@ -1011,7 +1011,7 @@ namespace MoBaSRCP
                     case 6:
                         ErrorCommandTypes[index].CmdType = TSRCPCommandType.ctEWrongValue;
                         ErrorCommandTypes[index].RespCode = new int[] { 412,412 };
-                        ErrorCommandTypes[index].Desc = "";
+                        ErrorCommandTypes[index].Desc = "wrong value";
                         break;
                     case 7:
                         ErrorCommandTypes[index].CmdType = TSRCPCommandType.ctETempProhibited;

@@ -202,7 +202,7 @@ namespace MoBaSRCP
 			String Result;
 
 			int Posi = FValue.IndexOf(' ');
-			if (0 < Posi)
+			if (0 <= Posi)
 			{
 				Result = FValue.Substring(0, Posi);
 				FValue = FValue.Substring(Posi + 1).Trim(' ');

@@ -183,6 +183,8 @@ namespace MoBaSRCP.Tests
             Assert.Equal(TSRCPCommandType.ctInfoTerm, unlock.CommandType);
             Assert.Equal(TSRCPDeviceGroup.dgAccessoire, unlock.DevLock.LockDevGroup);
             Assert.Equal(5, unlock.DevLock.Address);
+            Assert.True(unlock.ExamineAnswer("1734600000.130 100 INFO 1 POWER ON"));
+            Assert.Equal(TSRCPDeviceGroup.dgInvalid, unlock.DevLock.LockDevGroup);
 
             var description = Answer("1734600000.131 100 INFO 1 DESCRIPTION GL GA FB POWER LOCK DESCRIPTION");
             Assert.Equal(6, description.DevDescription.DevGroupListCount);
@@ -230,6 +232,13 @@ namespace MoBaSRCP.Tests
             Assert.Equal(101, info.ResponseCode);
             info.CommandType = TSRCPCommandType.ctInfoTerm;
             Assert.Equal(102, info.ResponseCode);
+            Assert.EndsWith(" 102 INFO 1 FB", Cmd(TSRCPDeviceGroup.dgFeedback, TSRCPCommandType.ctInfoTerm).Command);
+
+            var groups = Cmd(TSRCPDeviceGroup.dgDescription, TSRCPCommandType.ctInfoGet);
+            groups.DevDescription.DescriptionDevGroup = TSRCPDeviceGroup.dgInvalid;
+            groups.DevDescription.AddDeviceGroup(TSRCPDeviceGroup.dgLoco);
+            groups.DevDescription.AddDeviceGroup(TSRCPDeviceGroup.dgAccessoire);
+            Assert.EndsWith(" 100 INFO 1 DESCRIPTION GL GA", groups.Command);
         }
 
         [Fact]
@@ -252,6 +261,11 @@ namespace MoBaSRCP.Tests
             Assert.Equal(20, cmd.DevLock.Duration);
 
             Assert.False(cmd.ExamineCommand("JUMP 1 GL 3"));
+
+            Assert.True(cmd.ExamineCommand("SET 1 SM 3 CV 29 6"));
+            Assert.Equal(6, cmd.DevServiceMode.Value);
+            cmd.ExamineCommand("GO");
+            Assert.Equal(TSRCPCommandType.ctGo, cmd.CommandType);
         }
 
         [Fact]
