@@ -170,11 +170,11 @@ namespace MoBaSRCP
         /// <summary>
         /// {0}, {1} and {2} are filled by string.Format. The %d is left as literal text.
         /// </summary>
-        public const string SAutoLocoProtocolDescription = "{0} with %d addresses, {1} speed steps and {2} function(s).";
+        public const string SAutoLocoProtocolDescription = "{0} with {1} addresses, {2} speed steps and {3} function(s).";
         public const string SAutoSolenoidProtocolName = "Automatic solenoid protocol";
-         public const string SAutoSolenoidProtocolDescription = "{0} with %d addresses.";
+         public const string SAutoSolenoidProtocolDescription = "{0} with {1} addresses.";
 
-        public const string SBusSectionName = "Bus{0}dInfo";
+        public const string SBusSectionName = "Bus{0}Info";
         public const string SAccessoireDelayTime = "AccessoireDelayTime";
         public const string SFBInitString = "FeedbackInitString";
         public const string STimeMultiplicator = "TimeMultiplicator";
@@ -864,8 +864,10 @@ namespace MoBaSRCP
 			} 
 			else 
 			{
+				// The new entry covers at least this address, so the next call for it finds the entry.
+				newProtocol.MaxAddress = Math.Max(newProtocol.MaxAddress, address);
 				newProtocol.Name = SAutoLocoProtocolName;
-				newProtocol.Description = string.Format(SAutoLocoProtocolDescription,newProtocol.Name, newProtocol.MaxAddress, newProtocol.MaxSteps);
+				newProtocol.Description = string.Format(SAutoLocoProtocolDescription,newProtocol.Name, newProtocol.MaxAddress, newProtocol.MaxSteps, newProtocol.MaxFunctions);
 				// The new entry becomes part of the shared list and is owned by it. Later calls
 				// with the same parameters find and reuse it.
 				MoBaLocoProtocols.Add(newProtocol);
@@ -916,8 +918,9 @@ namespace MoBaSRCP
 			}
 			else 
 			{
+				newProtocol.MaxAddress = Math.Max(newProtocol.MaxAddress, address);
 				newProtocol.Name = SAutoSolenoidProtocolName;
-				newProtocol.Description = string.Format(SAutoSolenoidProtocolDescription, newProtocol.Name);
+				newProtocol.Description = string.Format(SAutoSolenoidProtocolDescription, newProtocol.Name, newProtocol.MaxAddress);
 				// Same ownership and reuse rules as the loco list.
 				MoBaSolenoidProtocols.Add(newProtocol);
 				moMoBaProtocol = newProtocol;

@@ -81,7 +81,7 @@ namespace MoBaSRCP {
       var LLocoClient = Sender as TMoBaSRCPLocoClient;
       if (LLocoClient == null) return;                   // Sender isn't an SRCPLocoClient
 
-      var LLocos = GetLocos(LLocoClient.Loco.Address);
+      var LLocos = GetLocos(LLocoClient.Address);
       if (LLocos != null) {
         FLocoList.Remove(LLocos);                        // Remove SRCPLoco from List
         LLocos.SRCPState = TMoBaSRCPState.mssTerminated;                     // Set SRCP-State
@@ -94,7 +94,7 @@ namespace MoBaSRCP {
       var LLocoClient = Sender as TMoBaSRCPLocoClient;
       if (LLocoClient == null) return;                   // Sender isn't an SRCPLocoClient
 
-      var LLoco = GetLocos(LLocoClient.Loco.Address);    // Find SRCPLoco
+      var LLoco = GetLocos(LLocoClient.Address);         // Find SRCPLoco
       if (LLoco == null) {                               // Loco not found!
         LLoco = new TMoBaSRCPLoco();
         FLocoList.Add(LLoco);                            // Add new Loco
@@ -105,12 +105,13 @@ namespace MoBaSRCP {
       // Data is copied only when the client's data timestamp is newer, so older or repeated change
       // events neither update the entry nor raise OnLocoChange.
       if (LLoco.TimeStamp.TimeStampValue < LLocoClient.GetTimeStamps(TSRCPTimeStampType.ststData).TimeStampValue) {
-        LLoco.Address = LLocoClient.Loco.Address;     // Update Loco
+        LLoco.Address = LLocoClient.Address;          // Update Loco
         LLoco.Bus = LLocoClient.Bus;
         LLoco.Data = LLocoClient.Loco.Data;
         LLoco.DriveMode = LLocoClient.Loco.DriveMode;
-        // Step and functions come from the server's line, not from the client's loco, which keeps
-        // the protocol of the last INIT line it read; the entry clamps them to its own protocol.
+        // Address, step and functions come from the server's line, not from the client's loco,
+        // which keeps the protocol of the last INIT line it read and clamps them to it; the entry
+        // clamps them to its own protocol.
         LLoco.FunctionCount = LLocoClient.FunctionCount;
         for (int i = 0; i < LLoco.FunctionCount; i++) {
           LLoco.SetFunctions(i, LLocoClient.GetFunctions(i) == 1);
@@ -135,7 +136,7 @@ namespace MoBaSRCP {
                 
       var LLocoClient = (TMoBaSRCPLocoClient) Sender;
 
-      var LLoco = GetLocos(LLocoClient.Loco.Address);    // Find SRCPLoco
+      var LLoco = GetLocos(LLocoClient.Address);         // Find SRCPLoco
       if (LLoco == null) {                               // Loco not found!
         LLoco = new TMoBaSRCPLoco();
         FLocoList.Add(LLoco);                            // Add new Loco
@@ -147,7 +148,7 @@ namespace MoBaSRCP {
         LLoco.SRCPState = TMoBaSRCPState.mssUninitilized;
       }
 
-      LLoco.Address = LLocoClient.Loco.Address;       // Update SRCPLoco
+      LLoco.Address = LLocoClient.Address;            // Update SRCPLoco
       LLoco.Locked = LLocoClient.Loco.Locked;
       LLoco.LockID = LLocoClient.Loco.LockID;
       LLoco.Bus = LLocoClient.Bus;

@@ -10,7 +10,7 @@ namespace MoBaSRCP.Tests
         static TMoBaAdvancedLoco Loco(int address, TMoBaProtocolBase protocol, int version, int steps, int functions = 5) =>
             new TMoBaAdvancedLoco
             {
-                Protocol = new TMoBaLocoProtocol { ProtocolBase = protocol, ProtocolExtension = version, MaxSteps = steps, MaxFunctions = functions },
+                Protocol = new TMoBaLocoProtocol { ProtocolBase = protocol, ProtocolExtension = version, MaxSteps = steps, MaxFunctions = functions, MaxAddress = 10239 },
                 Address = address
             };
 
@@ -80,20 +80,21 @@ namespace MoBaSRCP.Tests
                 var client = standIn.Connect();
                 var other = standIn.Connect();
                 var gls = client.GetBusses(1).GLs;
-                var loco10 = Loco(10, TMoBaProtocolBase.mpbNMRA, 2, 128, 8);
+                var loco1000 = Loco(1000, TMoBaProtocolBase.mpbNMRA, 2, 128, 8);
                 var loco11 = Loco(11, TMoBaProtocolBase.mpbMotorola, 1, 14, 4);
-                Assert.True(gls.Add(loco10));
+                Assert.True(gls.Add(loco1000));
                 Assert.True(gls.Add(loco11));
 
-                loco10.Speed = 75;
-                Assert.True(gls.Change(loco10));
+                loco1000.Speed = 75;
+                Assert.True(gls.Change(loco1000));
                 loco11.Speed = 50;
                 Assert.True(gls.Change(loco11));
                 Assert.Equal("SET 1 GL 11 1 50 100 0 0 0 0", Sent(standIn, "SET 1 GL 11"));
                 var theirs = other.GetBusses(1).GLs;
                 StandIn.WaitFor(() => theirs.GetLocos(11)?.SpeedStep == 7);
-                Assert.Equal(96, theirs.GetLocos(10).SpeedStep);
-                Assert.Equal(8, theirs.GetLocos(10).FunctionCount);
+                Assert.Equal(2, theirs.Count);
+                Assert.Equal(96, theirs.GetLocos(1000).SpeedStep);
+                Assert.Equal(8, theirs.GetLocos(1000).FunctionCount);
                 other.Disconnect();
                 client.Disconnect();
             }
