@@ -51,7 +51,8 @@ namespace MoBaSRCP.Tests
 
                 Assert.True(gas.Remove(turnout));
                 Assert.Contains("TERM 1 GA 6", standIn.Received());
-                StandIn.WaitFor(() => gas.Count == 1 && gas.GetSolenoids(6) == null);
+                // The entry leaves the list just before the term event is raised.
+                StandIn.WaitFor(() => { lock (events) return gas.Count == 1 && gas.GetSolenoids(6) == null && events.Contains("term 6"); });
                 lock (events)
                 {
                     Assert.Contains("init 5", events);

@@ -73,6 +73,8 @@ namespace MoBaSRCP.Tests
                 var date = new DateTime(2024, 12, 19, 17, 45, 3);
                 time.Date_Time = date;
                 Assert.Equal("SET 0 TIME 2460664 17 45 3", standIn.Received().Last());
+                // Both SET lines come back on the info session first, so neither overwrites what Update reads.
+                StandIn.WaitFor(() => { lock (events) return events.Count(e => e == "change") >= 2; });
                 time.Update();
                 Assert.Equal(date, time.Date_Time);
 

@@ -64,7 +64,8 @@ namespace MoBaSRCP.Tests
 
                 gls.Remove(loco4);
                 Assert.Contains("TERM 1 GL 4", standIn.Received());
-                StandIn.WaitFor(() => gls.Count == 1 && gls.GetLocos(4) == null);
+                // The entry leaves the list just before the term event is raised.
+                StandIn.WaitFor(() => { lock (events) return gls.Count == 1 && gls.GetLocos(4) == null && events.Contains("term 4"); });
                 lock (events)
                     Assert.Equal(new[] { "change 3", "change 4", "init 3", "init 4", "term 4" }, events.Distinct().OrderBy(e => e));
                 other.Disconnect();
