@@ -168,7 +168,7 @@ namespace MoBaSRCP
 
         public const string SAutoLocoProtocolName = "Automatic loco protocol";
         /// <summary>
-        /// {0}, {1} and {2} are filled by string.Format. The %d is left as literal text.
+        /// Name, addresses, speed steps and functions, filled by string.Format.
         /// </summary>
         public const string SAutoLocoProtocolDescription = "{0} with {1} addresses, {2} speed steps and {3} function(s).";
         public const string SAutoSolenoidProtocolName = "Automatic solenoid protocol";
